@@ -3,7 +3,6 @@ using System.IO;
 using System.Net;
 using System.Text;
 using System.Collections;
-using PELRITRO.Util.Config;
 
 namespace PELRITRO.DynDNS
 {
@@ -392,7 +391,6 @@ namespace PELRITRO.DynDNS
 				Console.WriteLine(e);
 			}
 
-			PELRITRO.Util.Config.ConfigManager.Cleanup();
 			Console.ReadLine();
 		}
 	}
