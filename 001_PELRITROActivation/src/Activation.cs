@@ -2,9 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Windows.Forms;
 using PELRITRO.Util;
-using PELRITRO.Controls;
-using PELRITRO.Util.Ipc;
-using PELRITRO.Util.Threading;
 using PELRITRO.Activation.SingleInstance;
 using PELRITRO.Activation.Util;
 

@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+	/// <summary>
+	/// A fresh installation laid out by the installer stand-in in a temp folder.
+	/// </summary>
+	public class Installation : IDisposable
+	{
+		public readonly string Root = Path.Combine(Path.GetTempPath(), "pelritro-tests-" + Guid.NewGuid().ToString("N"));
+		public readonly string Main;
+
+		public Installation() : this(new Dictionary<string, string>()) { }
+
+		public Installation(Dictionary<string, string> settings)
+		{
+			Dictionary<string, string> all = Stubs.Installer.Installer.Defaults();
+			foreach (KeyValuePair<string, string> setting in settings)
+				all[setting.Key] = setting.Value;
+			Main = Stubs.Installer.Installer.Install(Root, all);
+		}
+
+		public void Dispose()
+		{
+			try { Directory.Delete(Root, true); } catch (IOException) { }
+		}
+
+		public static int FreePort()
+		{
+			var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+			listener.Start();
+			int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+			listener.Stop();
+			return port;
+		}
+
+		public static T Find<T>(Control parent, string name) where T : Control
+		{
+			return (T)parent.Controls.Find(name, true)[0];
+		}
+	}
+}
