@@ -40,6 +40,26 @@ namespace Tests
 			return port;
 		}
 
+		/// <summary>
+		/// Runs a program's Main as its process would, returning what it printed.
+		/// </summary>
+		public static string RunMain(string type, params string[] args)
+		{
+			System.Reflection.MethodInfo main = Type.GetType(type, true).GetMethod("Main", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+			TextWriter output = Console.Out;
+			StringWriter captured = new StringWriter();
+			Console.SetOut(captured);
+			try
+			{
+				main.Invoke(null, main.GetParameters().Length == 0 ? null : new object[] { args });
+			}
+			finally
+			{
+				Console.SetOut(output);
+			}
+			return captured.ToString();
+		}
+
 		public static T Find<T>(Control parent, string name) where T : Control
 		{
 			return (T)parent.Controls.Find(name, true)[0];
