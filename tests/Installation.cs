@@ -15,6 +15,7 @@ namespace Tests
 	{
 		public readonly string Root = Path.Combine(Path.GetTempPath(), "pelritro-tests-" + Guid.NewGuid().ToString("N"));
 		public readonly string Main;
+		readonly int traceListeners = System.Diagnostics.Trace.Listeners.Count;
 
 		public Installation() : this(new Dictionary<string, string>()) { }
 
@@ -28,6 +29,12 @@ namespace Tests
 
 		public void Dispose()
 		{
+			// Programs run here add their log's listener; it goes with the installation.
+			while (System.Diagnostics.Trace.Listeners.Count > traceListeners)
+			{
+				System.Diagnostics.Trace.Listeners[traceListeners].Close();
+				System.Diagnostics.Trace.Listeners.RemoveAt(traceListeners);
+			}
 			try { Directory.Delete(Root, true); } catch (IOException) { }
 		}
 

@@ -46,6 +46,10 @@ namespace Stubs.Installer
 				key.SetValue("installationdir", main);
 				key.SetValue("activationurl", "http://127.0.0.1:" + settings["activationport"] + "/activate");
 				key.SetValue("updateurl", "http://127.0.0.1:" + settings["updateport"]);
+				// An older version's activation values, in plain text, when they are given.
+				foreach (string name in new string[] { "serialnumber", "activationcode" })
+					if (settings.ContainsKey(name))
+						key.SetValue(name, settings[name]);
 			}
 			using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SYSTEM\CurrentControlSet\Control\StillImage\Registered Applications"))
 				key.SetValue("Electric Shoebox", Path.Combine(main, "app") + Path.DirectorySeparatorChar + "EsRuntime.exe -wia");

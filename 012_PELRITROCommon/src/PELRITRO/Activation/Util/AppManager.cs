@@ -1,4 +1,6 @@
+using System;
 using System.Diagnostics;
+using System.ServiceProcess;
 using System.IO;
 using System.Reflection;
 using PELRITRO.Activation.Config;
@@ -26,6 +28,33 @@ namespace PELRITRO.Activation.Util
 			logStream.CanSplitData = false;
 			Trace.AutoFlush = true;
 			Trace.Listeners.Add(new TextWriterTraceListenerWithTime(logStream));
+		}
+
+		/// <summary>
+		/// Stops the app server's service when it runs and waits until it has stopped. A service
+		/// that can't be found or queried has nothing to stop.
+		/// </summary>
+		public static void StopServer()
+		{
+			try
+			{
+				using (ServiceController controller = new ServiceController(MainAppConfig.WebServerServiceName))
+				{
+					if (controller.Status == ServiceControllerStatus.Running && controller.CanStop)
+					{
+						controller.Stop();
+						controller.WaitForStatus(ServiceControllerStatus.Stopped);
+					}
+				}
+			}
+			catch (InvalidOperationException e)
+			{
+				Trace.WriteLine(e.Message);
+			}
+			catch (NotImplementedException e)
+			{
+				Trace.WriteLine(e.Message);
+			}
 		}
 	}
 }
