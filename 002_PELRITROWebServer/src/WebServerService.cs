@@ -226,7 +226,7 @@ namespace PELRITRO.WebServer {
 						string password=GetWebServerDynamicDnsRegistryEntry(PASSWORD);
 						string hostname=GetWebServerDynamicDnsRegistryEntry(HOSTNAME);
 						string ipDetectionMethod=GetWebServerDynamicDnsRegistryEntry(IP_DETECTION_METHOD);
-						IPDetectionMethods method=IPDetectionMethods.External;
+						IPDetectionMethods method=IPDetectionMethods.O1Remote;
 						if(ipDetectionMethod=="local") {
 							method=IPDetectionMethods.Local;
 						}
