@@ -27,16 +27,17 @@ namespace PELRITRO.ElectricShoebox.Uninstaller
 				try
 				{
 					appsKey = Registry.LocalMachine;
-					appsKey = appsKey.OpenSubKey("SOFTWARE\\Constant Time Software\\Web Server\\webapps");
+					appsKey = appsKey.OpenSubKey("SOFTWARE\\DravoNor Software\\Web Server\\webapps");
 
 					if (appsKey != null)
 					{
 						string[] subkeyNames = appsKey.GetSubKeyNames();
 						foreach (string keyName in subkeyNames)
 						{
-							// Any registered web application with another name means the server is
-							// still in use, so it and its service are left in place.
-							if (keyName != "Electric Shoebox")
+							// Any registered web application with another name (compared without case,
+							// as the registry compares key names) means the server is still in use,
+							// so it and its service are left in place.
+							if (string.Compare(keyName, "Electric Shoebox", true) != 0)
 							{
 								isESappUninstall = false;
 								break;
