@@ -1,7 +1,6 @@
 namespace PELRITRO.CtlEngine {
     using System.IO;
     using antlr;
-    using PELRITRO.MiscUtils;
     /// <summary>
     /// Summary description for CtlScript.
     /// </summary>

@@ -15,7 +15,6 @@ namespace PELRITRO.CtlEngine {
 	using BitSet = antlr.collections.impl.BitSet;
 	using Queue = System.Collections.Queue;
 	using StringBuilder = System.Text.StringBuilder;
-	using PELRITRO.MiscUtils;
 	
 	
 	// Walks a ctl document and writes it to output, filling

@@ -1,0 +1,87 @@
+using System;
+using System.Collections;
+using System.IO;
+using PELRITRO.CtlEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class CtlEngineTests
+	{
+		static string Render(string template, Hashtable references)
+		{
+			string file = Path.GetTempFileName();
+			try
+			{
+				File.WriteAllText(file, template);
+				StringWriter output = new StringWriter();
+				CtlScript.CreateCtlScriptInstance(file).Execute(new Context(references), output);
+				return output.ToString();
+			}
+			finally { File.Delete(file); }
+		}
+
+		static Hashtable Refs()
+		{
+			return new Hashtable { { "name", "World" }, { "count", 3 }, { "items", new ArrayList { "a", "b", "c" } } };
+		}
+
+		[Fact]
+		public void ReferencesWithPropertyMethodAndIndex()
+		{
+			Assert.Equal("Hello World, 5 WORLD a/c, 3. $ and $5 stay.",
+				Render("Hello $name, ${name.Length} $name.ToUpperInvariant() $items[0]/${items[2]}, $items.Count. $ and $5 stay.", Refs()));
+		}
+
+		[Fact]
+		public void SetWithArithmeticAndStrings()
+		{
+			Hashtable references = Refs();
+			Assert.Equal("7 1 Hi World.", Render("#set ($n = $count * 2 + 1)$n #set ($m = 10 % $count)$m #set ($g = \"Hi \" + $name)$g.", references));
+			Assert.Equal(7, references["n"]);
+		}
+
+		[Fact]
+		public void IfElseIfElseWithLogicAndComparisons()
+		{
+			const string template = "#if ($count > 5 and not $flag)big#elseif ($count == 3 or $flag)three#elseif ($count <= 1 && !$flag)small#else other#end";
+			Hashtable references = Refs();
+			references["flag"] = false;
+			Assert.Equal("three", Render(template, references));
+			references["count"] = 9;
+			Assert.Equal("big", Render(template, references));
+			references["count"] = 0;
+			Assert.Equal("small", Render(template, references));
+			references["count"] = 4;
+			Assert.Equal(" other", Render(template, references));
+			Assert.Equal("yes", Render("#if ($name != \"x\" || $count >= 5)yes#end", references));
+		}
+
+		[Fact]
+		public void ForeachOverAList()
+		{
+			Assert.Equal("[a][b][c]", Render("#foreach ($item in $items)[$item]#end", Refs()));
+		}
+
+		[Fact]
+		public void EscapesAndComments()
+		{
+			Assert.Equal("a $name # \\ b\nc", Render("a \\$name \\# \\\\ b## dropped\nc", Refs()));
+		}
+
+		[Fact]
+		public void SyntaxErrorIsReportedAndExecuteReturns()
+		{
+			TextWriter error = Console.Error;
+			StringWriter reported = new StringWriter();
+			Console.SetError(reported);
+			try
+			{
+				string output = Render("A #set ($y = ) B", Refs());
+				Assert.StartsWith("A ", output);
+			}
+			finally { Console.SetError(error); }
+			Assert.Contains("unexpected token: )", reported.ToString());
+		}
+	}
+}
