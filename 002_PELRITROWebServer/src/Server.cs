@@ -107,9 +107,9 @@ namespace PELRITRO.WebServer {
 		private static Server Find(int port, string path) {
 			lock(listeners) {
 				Server found=null;
+				string lower=path.ToLower();
 				foreach(Server app in apps.Values) {
 					string prefix=app.virtualPath.ToLower();
-					string lower=path.ToLower();
 					if(app.port==port && (lower==prefix || lower.StartsWith(prefix+"/")) &&
 						(found==null || prefix.Length>found.virtualPath.Length)) {
 						found=app;
