@@ -81,6 +81,7 @@ namespace PELRITRO.Activation
 			}
 			ActivatorConfig.SetValue("serialnumber", PELRITRO.Activation.Encryption.Encryption.Encrypt(serialNumber));
 			ActivatorConfig.SetValue("activationcode", PELRITRO.Activation.Encryption.Encryption.Encrypt(answer.Substring(3).Trim()));
+			ActivatorConfig.SetValue(PELRITRO.Updater.Updater.ENCRYPTED_MARKER, "True");
 			messageLabel.Text = "Electric Shoebox is activated. Thank you.";
 			activateButton.Enabled = false;
 		}

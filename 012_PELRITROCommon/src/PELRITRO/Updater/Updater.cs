@@ -10,7 +10,7 @@ namespace PELRITRO.Updater
 	public class Updater
 	{
 		public static readonly string[] ActivationValues = { "serialnumber", "activationcode" };
-		private const string ENCRYPTED_MARKER = "registryencrypted";
+		public const string ENCRYPTED_MARKER = "registryencrypted";
 
 		public static bool IsRegistryEncrypted()
 		{
