@@ -70,6 +70,13 @@ namespace Tests
 		}
 
 		[Fact]
+		public void BracketsAfterAReferenceStayTextAndStringsTakeEscapedQuotes()
+		{
+			Assert.Equal("Note World[see below] ok\n", Render("Note $name[see below] ok\n", Refs()));
+			Assert.Equal("say \"hi\" it's.", Render("#set ($s = \"say \\\"hi\\\"\")#set ($t = 'it\\'s')$s $t.", Refs()));
+		}
+
+		[Fact]
 		public void SyntaxErrorIsReportedAndExecuteReturns()
 		{
 			TextWriter error = Console.Error;

@@ -2,6 +2,7 @@ namespace PELRITRO.CtlEngine {
 	using System.Collections;
 	using System.IO;
 	using System.Text;
+	using System.Text.RegularExpressions;
 	using antlr;
 
 	/// <summary>
@@ -165,8 +166,8 @@ namespace PELRITRO.CtlEngine {
 			Emit(CtlLexerTokenTypes.REFERENCE, ReadName(), start);
 			ReadIndexer();
 			while (Peek(0) == '.' && IsNameStart(Peek(1))) {
-				pos++;
-				Emit(CtlLexerTokenTypes.PROPERTY, ReadName(), pos);
+				start = ++pos;
+				Emit(CtlLexerTokenTypes.PROPERTY, ReadName(), start);
 				if (Peek(0) == '(' && Peek(1) == ')') {
 					Emit(CtlLexerTokenTypes.METHOD, "()", pos);
 					pos += 2;
@@ -181,16 +182,16 @@ namespace PELRITRO.CtlEngine {
 			}
 		}
 
+		// Only "[" digits "]" is an indexer; anything else after a reference stays text.
+		private static readonly Regex Indexer = new Regex(@"\G\[[ \t]*([0-9]+)[ \t]*\]");
+
 		private void ReadIndexer() {
-			if (Peek(0) != '[') {
+			Match index = Indexer.Match(text, pos);
+			if (!index.Success) {
 				return;
 			}
-			int close = text.IndexOf(']', pos);
-			if (close < 0) {
-				return;
-			}
-			Emit(CtlLexerTokenTypes.INDEXER, text.Substring(pos + 1, close - pos - 1).Trim(), pos);
-			pos = close + 1;
+			Emit(CtlLexerTokenTypes.INDEXER, index.Groups[1].Value, pos);
+			pos += index.Length;
 		}
 
 		private static readonly string[] Operators = { "==", "!=", "<=", ">=", "&&", "||", "=", "<", ">", "!", "+", "*", "-", "/", "%" };
@@ -225,12 +226,16 @@ namespace PELRITRO.CtlEngine {
 				ReadReference();
 			}
 			else if (c == '"' || c == '\'') {
-				int close = text.IndexOf(c, pos + 1);
-				if (close < 0) {
-					close = text.Length;
+				// A backslash inside a string literal takes the next character.
+				StringBuilder literal = new StringBuilder();
+				for (Advance(1); pos < text.Length && Peek(0) != c; Advance(1)) {
+					if (Peek(0) == '\\' && pos + 1 < text.Length) {
+						Advance(1);
+					}
+					literal.Append(Peek(0));
 				}
-				Emit(CtlLexerTokenTypes.STRING, text.Substring(pos + 1, close - pos - 1), start);
-				Advance(close + 1 - pos);
+				Emit(CtlLexerTokenTypes.STRING, literal.ToString(), start);
+				Advance(1);
 			}
 			else if (char.IsDigit(c)) {
 				while (char.IsDigit(Peek(0))) {
