@@ -65,6 +65,25 @@ namespace Tests
 			service.DeletePortMapping("", 18087, Protocol.UDP, "tag", delegate(CpWANIPConnectionService sender, string host, ushort port, Protocol protocol, UPnPInvokeException e, object tag) { error = e; done.Set(); });
 			Assert.True(done.WaitOne(5000));
 			Assert.Equal(714, error.UPNP.ErrorCode);
+
+			// An unspecified protocol reaches the error handler too.
+			error = null;
+			done.Reset();
+			service.DeletePortMapping("", 18087, Protocol._UNSPECIFIED_, null, delegate(CpWANIPConnectionService sender, string host, ushort port, Protocol protocol, UPnPInvokeException e, object tag) { error = e; done.Set(); });
+			Assert.True(done.WaitOne(5000));
+			Assert.Equal(714, error.UPNP.ErrorCode);
+			error = null;
+			done.Reset();
+			service.GetSpecificPortMappingEntry("", 18087, Protocol._UNSPECIFIED_, null, delegate(CpWANIPConnectionService sender, string host, ushort port, Protocol protocol, ushort internalPort, string client, bool enabled, string description, uint lease, UPnPInvokeException e, object tag) { error = e; done.Set(); });
+			Assert.True(done.WaitOne(5000));
+			Assert.Equal(714, error.UPNP.ErrorCode);
+			service.Sync_AddPortMapping("", 18088, Protocol._UNSPECIFIED_, 8086, "10.1.1.6", true, "TestMapping", 60);
+			error = null;
+			done.Reset();
+			service.AddPortMapping("", 18088, Protocol._UNSPECIFIED_, 8086, "10.1.1.7", true, "TestMapping", 60, null, delegate(CpWANIPConnectionService sender, string host, ushort port, Protocol protocol, ushort internalPort, string client, bool enabled, string description, uint lease, UPnPInvokeException e, object tag) { error = e; done.Set(); });
+			Assert.True(done.WaitOne(5000));
+			Assert.Equal(718, error.UPNP.ErrorCode);
+			service.Sync_DeletePortMapping("", 18088, Protocol._UNSPECIFIED_);
 		}
 	}
 }

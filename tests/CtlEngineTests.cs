@@ -1,6 +1,9 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.IO;
+using System.Reflection;
+using System.Threading;
 using PELRITRO.CtlEngine;
 using Xunit;
 
@@ -61,6 +64,53 @@ namespace Tests
 		public void ForeachOverAList()
 		{
 			Assert.Equal("[a][b][c]", Render("#foreach ($item in $items)[$item]#end", Refs()));
+			Assert.Equal("[a][b]", Render("#foreach ($item in $queue)[$item]#end", new Hashtable { { "queue", new Queue(new[] { "a", "b" }) } }));
+			// An error in one pass is not dropped.
+			Assert.Throws<TargetInvocationException>(() => Render("#foreach ($item in $items)[$item.Chars[1]]#end", new Hashtable { { "items", new ArrayList { "ab", "c" } } }));
+		}
+
+		[Fact]
+		public void MissingValuesWriteNothingAndLeaveNoStepsBehind()
+		{
+			Assert.Equal("[][][][]y", Render("[$none.Length][$name.Nope][$name.Nope()][$none[0]]#if ($none == 1)x#end#if ($none != 1)y#end", Refs()));
+			string file = Path.GetTempFileName();
+			try
+			{
+				File.WriteAllText(file, "$s.Chars[2].ToString().Length.");
+				CtlScript script = CtlScript.CreateCtlScriptInstance(file);
+				Assert.Throws<TargetInvocationException>(() => script.Execute(new Context(new Hashtable { { "s", "a" } }), new StringWriter()));
+				StringWriter output = new StringWriter();
+				script.Execute(new Context(new Hashtable { { "s", "abc" } }), output);
+				Assert.Equal("1.", output.ToString());
+			}
+			finally { File.Delete(file); }
+		}
+
+		[Fact]
+		public void FloatsAndLongsInExpressionsOnACommaCulture()
+		{
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try { Assert.Equal("5.", Render("#set ($x = 2.5 * 2)$x.", Refs())); }
+			finally { Thread.CurrentThread.CurrentCulture = culture; }
+			Assert.Equal("yes yes", Render("#if ($big > 1.5)yes#end #if ($big)yes#end", new Hashtable { { "big", 5L } }));
+		}
+
+		[Fact]
+		public void EmptyContextAndMissingFile()
+		{
+			Context context = new Context();
+			context["name"] = "World";
+			string file = Path.GetTempFileName();
+			try
+			{
+				File.WriteAllText(file, "Hi $name.");
+				StringWriter output = new StringWriter();
+				CtlScript.CreateCtlScriptInstance(file).Execute(context, output);
+				Assert.Equal("Hi World.", output.ToString());
+			}
+			finally { File.Delete(file); }
+			Assert.Throws<FileNotFoundException>(() => CtlScript.CreateCtlScriptInstance(file).Execute(new Context(), new StringWriter()));
 		}
 
 		[Fact]

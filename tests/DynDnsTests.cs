@@ -1,5 +1,6 @@
 using System;
 using System.Net;
+using System.Threading;
 using Microsoft.Win32;
 using PELRITRO.DynDNS;
 using Stubs.DynDns;
@@ -75,6 +76,15 @@ namespace Tests
 				Assert.Equal("127.0.0.1", s.GetStoredIPAddress());
 				using (RegistryKey key = Registry.LocalMachine.OpenSubKey(Key))
 					Assert.NotNull(key.GetValue("lastupdatetime"));
+			}
+			// A start that cannot connect still leaves its timer to detect and try again.
+			using (EmbeddableService s = new EmbeddableService("user", "secret", "a.example", IPDetectionMethods.Local, 100, url + "getip", "http://127.0.0.1:1/update", Key))
+			{
+				s.Start();
+				Thread.Sleep(1000);
+				s.Stop();
+				using (RegistryKey key = Registry.LocalMachine.OpenSubKey(Key))
+					Assert.NotNull(key.GetValue("lastdetecttime"));
 			}
 		}
 

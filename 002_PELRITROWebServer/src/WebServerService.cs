@@ -68,8 +68,7 @@ namespace PELRITRO.WebServer {
 				server.Initialize();
 			}
 			else if(ignoreArg!=null && ignoreArg.ToLower()=="/install") {
-				// Any install failure is swallowed here, so the only sign of a failed install is
-				// the service not appearing.
+				// An install failure is written to server.log and ends the process with exit code 1.
 				try {
 					System.Configuration.Install.TransactedInstaller ti = new System.Configuration.Install.TransactedInstaller();
 					ProjectInstaller mi = new ProjectInstaller();
@@ -82,7 +81,10 @@ namespace PELRITRO.WebServer {
 					ti.Context = ctx; 
 					ti.Install(new Hashtable()); 
 				}
-				catch {}
+				catch (Exception e) {
+					Trace.WriteLine(e);
+					Environment.ExitCode=1;
+				}
 			}
 			else if(ignoreArg!=null && ignoreArg.ToLower()=="/uninstall") {
 				try {
@@ -95,7 +97,10 @@ namespace PELRITRO.WebServer {
 					ti.Context = ctx; 
 					// A null saved state is passed because the state from install is not kept.
 					ti.Uninstall(null);
-				} catch {}
+				} catch (Exception e) {
+					Trace.WriteLine(e);
+					Environment.ExitCode=1;
+				}
 			}
 			else {
 				ServiceBase[] ServicesToRun;

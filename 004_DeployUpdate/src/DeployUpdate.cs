@@ -41,17 +41,17 @@ namespace DeployUpdate
 							"Please run\n" + MainAppConfig.UpdaterFolderBase + "\\" + MainAppConfig.AppVersion + "\\DeployUpdate.exe manually.");
 						return;
 					}
-					// The same variable is reused, so each earlier mutex stays unreferenced but
-					// owned; ownership lasts only as long as this thread and process live.
-					mutex = new Mutex(true, "ElectricShoebox", out isNewMutex);
-					if (!isNewMutex && !mutex.WaitOne(TIME_TO_WAIT_FOR_MUTEX, false))
+					// Each mutex has its own variable and is kept alive until the dialog closes, so
+					// its named lock is held while the update runs.
+					Mutex mainMutex = new Mutex(true, "ElectricShoebox", out isNewMutex);
+					if (!isNewMutex && !mainMutex.WaitOne(TIME_TO_WAIT_FOR_MUTEX, false))
 					{
 						MessageBox.Show("An update must be started from within Electric Shoebox.\n " +
 							"Please click on 'Tools->Check for Updates'");
 						return;
 					}
-					mutex = new Mutex(true, "ElectricShoeboxActivate", out isNewMutex);
-					if (!isNewMutex && !mutex.WaitOne(TIME_TO_WAIT_FOR_MUTEX, false))
+					Mutex activateMutex = new Mutex(true, "ElectricShoeboxActivate", out isNewMutex);
+					if (!isNewMutex && !activateMutex.WaitOne(TIME_TO_WAIT_FOR_MUTEX, false))
 					{
 						MessageBox.Show("You cannot update while the Electric Shoebox Activation Wizard is running.\n " +
 							"Please close the Activation Wizard and try again.");
@@ -60,6 +60,7 @@ namespace DeployUpdate
 					AppManager.InitializeTrace();
 					isWriteTrace = true;
 					Application.Run(new DeployUpdateDialog());
+					GC.KeepAlive(mutex); GC.KeepAlive(mainMutex); GC.KeepAlive(activateMutex);
 				}
 				else
 				{

@@ -52,8 +52,8 @@ namespace DownloadUpdate
 					}
 		
 					// check if the Activator is running, we dont want to let the user update hile Activator is running
-					mutex = new Mutex(true, "ElectricShoeboxActivate", out mutexCreated);
-					if ( !mutexCreated && !mutex.WaitOne(TIME_TO_WAIT_FOR_MUTEX, false) )
+					Mutex activateMutex = new Mutex(true, "ElectricShoeboxActivate", out mutexCreated);
+					if ( !mutexCreated && !activateMutex.WaitOne(TIME_TO_WAIT_FOR_MUTEX, false) )
 					{
 						MessageBox.Show("You cannot update Electric Shoebox while the Electric Shoebox Activation Wizard is running.\n" +
 							"Please exit Electric Shoebox Activation Wizard and restart the Electric Shoebox Update Wizard.");
@@ -66,6 +66,8 @@ namespace DownloadUpdate
 					isWriteTrace = true;
 
 					Application.Run(new DownloadUpdateDialog());
+					// Both mutexes stay referenced, and their locks held, until the wizard closes.
+					GC.KeepAlive(mutex); GC.KeepAlive(activateMutex);
 				}
 				else
 				{

@@ -210,11 +210,15 @@ namespace PELRITRO.DynDNS
 
 						StreamReader sr = new StreamReader(((HttpWebResponse)e.Response).GetResponseStream());
 
-						// Generate always throws, so the Close below is never reached on this
-						// path.
-						DynDNSExceptionGenerator.Generate(sr.ReadLine());
-
-						e.Response.Close();
+						try
+						{
+							DynDNSExceptionGenerator.Generate(sr.ReadLine());
+						}
+						finally
+						{
+							// Generate always throws, so the error response is closed here.
+							e.Response.Close();
+						}
 					}
 
 					if(e.Status == WebExceptionStatus.Timeout)
@@ -281,9 +285,15 @@ namespace PELRITRO.DynDNS
 
 						StreamReader sr = new StreamReader(((HttpWebResponse)e.Response).GetResponseStream());
 
-						DynDNSExceptionGenerator.Generate(sr.ReadLine());
-
-						e.Response.Close();
+						try
+						{
+							DynDNSExceptionGenerator.Generate(sr.ReadLine());
+						}
+						finally
+						{
+							// Generate always throws, so the error response is closed here.
+							e.Response.Close();
+						}
 					}
 
 					if(e.Status == WebExceptionStatus.Timeout)

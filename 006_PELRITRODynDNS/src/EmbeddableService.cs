@@ -175,10 +175,13 @@ namespace PELRITRO.DynDNS
 			catch(ConnectionException ex)
 			{
 				SetConnectFailed(ex.Message);
+				// As in Run, a connection or server error leaves the timer to try again.
+				checkDynDNSTimer.Start();
 			}
 			catch(DynDNSException ex)
 			{
 				SetConnectFailed(ex.Message);
+				checkDynDNSTimer.Start();
 			}
 		}
 		

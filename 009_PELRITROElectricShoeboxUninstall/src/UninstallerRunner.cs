@@ -69,8 +69,10 @@ namespace PELRITRO.ElectricShoebox.Uninstaller
 						Process proc = new Process();
 						proc.StartInfo = procStartInfo;
 						proc.Start();
-						// Blocks until the server uninstaller exits, so the cleanup steps below
-						// run after it.
+						// Reads the redirected output to its end, so a full pipe cannot stall the
+						// server uninstaller, then blocks until it exits, so the cleanup steps
+						// below run after it.
+						proc.StandardOutput.ReadToEnd();
 						proc.WaitForExit();
 					}
 				}

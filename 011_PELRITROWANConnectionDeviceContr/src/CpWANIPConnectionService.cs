@@ -890,6 +890,10 @@ namespace PELRITRO.WANConnectionDeviceControlPoint
 							case "UDP":
 								Args[i].DataValue = Enum_PortMappingProtocol.UDP;
 								break;
+							default:
+								SetUnspecifiedValue("Enum_PortMappingProtocol",(string)Args[i].DataValue);
+								Args[i].DataValue = Enum_PortMappingProtocol._UNSPECIFIED_;
+								break;
 						}
 						break;
 				}
@@ -1377,6 +1381,10 @@ namespace PELRITRO.WANConnectionDeviceControlPoint
 								break;
 							case "UDP":
 								Args[i].DataValue = Enum_PortMappingProtocol.UDP;
+								break;
+							default:
+								SetUnspecifiedValue("Enum_PortMappingProtocol",(string)Args[i].DataValue);
+								Args[i].DataValue = Enum_PortMappingProtocol._UNSPECIFIED_;
 								break;
 						}
 						break;
@@ -1984,6 +1992,10 @@ namespace PELRITRO.WANConnectionDeviceControlPoint
 								break;
 							case "UDP":
 								Args[i].DataValue = Enum_PortMappingProtocol.UDP;
+								break;
+							default:
+								SetUnspecifiedValue("Enum_PortMappingProtocol",(string)Args[i].DataValue);
+								Args[i].DataValue = Enum_PortMappingProtocol._UNSPECIFIED_;
 								break;
 						}
 						break;

@@ -26,17 +26,25 @@ namespace PELRITRO.WANConnectionDeviceControlPoint
 		static void AddSink(WANConnectionDeviceDiscovery sender, UPnPDevice d)
 		{
 			Console.WriteLine("Added Device: " + d.FriendlyName);
-			// Takes the first WANIPConnection service only; a device without one makes the indexer
-			// throw here.
-			CpWANIPConnectionService rs2 = new CpWANIPConnectionService(d.GetServices(CpWANIPConnectionService.SERVICE_NAME)[0]);
+			// Takes the first WANIPConnection service only; a device without one is left alone.
+			UPnPService[] services = d.GetServices(CpWANIPConnectionService.SERVICE_NAME);
+			if (services.Length == 0) return;
+			CpWANIPConnectionService rs2 = new CpWANIPConnectionService(services[0]);
 			UPnPService s = rs2.GetUPnPService();
 			UPnPStateVariable[] vars = s.GetStateVariables();
 			foreach(UPnPStateVariable v in vars)
 			{
 				Console.WriteLine(v.Name);
 			}
-			// This first mapping is not guarded, so a router refusal throws out of AddSink.
-			rs2.Sync_AddPortMapping("",8086,CpWANIPConnectionService.Enum_PortMappingProtocol.TCP,8086,"192.168.0.6",true,"TestMapping",60);
+			// A router refusal of either mapping prints its description.
+			try
+			{
+				rs2.Sync_AddPortMapping("",8086,CpWANIPConnectionService.Enum_PortMappingProtocol.TCP,8086,"192.168.0.6",true,"TestMapping",60);
+			}
+			catch(UPnPInvokeException e)
+			{
+				Console.WriteLine(e.UPNP.ErrorDescription);
+			}
 			try
 			{
 				// Same external port and protocol as above but a different internal client, so the

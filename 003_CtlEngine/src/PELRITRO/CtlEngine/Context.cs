@@ -6,10 +6,10 @@ namespace PELRITRO.CtlEngine
     {
         private IDictionary references;
 
-        // Default constructor for Context
+        // Default constructor for Context: starts with an empty table
         public Context()
         {
-            this.references = null;
+            this.references = new Hashtable();
         }
 
         // Constructor for Context that accepts IDictionary
@@ -27,8 +27,7 @@ namespace PELRITRO.CtlEngine
         }
 
         /// <summary>
-        /// Both accessors dereference the table directly, so with the parameterless constructor
-        /// (null table) any read or write fails until a table is supplied.
+        /// Both accessors read and write the table directly.
         /// </summary>
         public object this[ object key]
         {

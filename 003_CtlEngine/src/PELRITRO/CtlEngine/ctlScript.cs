@@ -53,7 +53,8 @@ namespace PELRITRO.CtlEngine {
                 stringReader = new StringReader(f.ReadToEnd());            
             }
             catch {
-               
+                // The file's own error reaches the caller; the lexer never gets a null reader.
+                throw;
             }
             finally {
                 if (f != null)  f.Close();

@@ -12,6 +12,8 @@ namespace PELRITRO.CtlEngine {
 	using Hashtable = System.Collections.Hashtable;
 	using IDictionary = System.Collections.IDictionary;
 	using IList = System.Collections.IList;
+	using IEnumerable = System.Collections.IEnumerable;
+	using System.Linq;
 	using BitSet = antlr.collections.impl.BitSet;
 	using Queue = System.Collections.Queue;
 	using StringBuilder = System.Text.StringBuilder;
@@ -229,7 +231,8 @@ namespace PELRITRO.CtlEngine {
 			 }
 			{ // ( ... )*
 				// Each property node only queues a step here; nothing is looked up until the whole
-				// chain has been read.
+				// chain has been read. Steps left by a reference that failed midway are dropped first.
+				referenceQueue.Clear();
 				for (;;)
 				{
 					if (_t == null) _t = ASTNULL;
@@ -274,12 +277,13 @@ namespace PELRITRO.CtlEngine {
 						
 						if(index != null){
 							// An indexed base value is read through its "Item" indexer with an int
-							// parsed from the index text; a name missing from the table gives null
-							// and fails at GetType.
+							// parsed from the index text; a name missing from the table gives null.
 							innerCall = references[id.getText()];
+							if (innerCall != null) {
 							interfaceType = innerCall.GetType();
 						prop = interfaceType.GetProperty("Item");
 						o = prop.GetValue(innerCall, new object[]{int.Parse(index.getText())});
+							}
 						}
 						else {
 							o = references[id.getText()];
@@ -287,12 +291,15 @@ namespace PELRITRO.CtlEngine {
 						
 						innerCall = o;
 						// Steps run in source order, each applied to the result of the one before,
-						// so a.b.c reads b from a, then c from that.
+						// so a.b.c reads b from a, then c from that. A null value, or a name the
+						// type lacks, gives null for the rest of the chain.
 						while (referenceQueue.Count > 0) {
 						 nextProp = (ReferenceProperty) referenceQueue.Dequeue();
+						 if (innerCall == null) continue;
 						 currentType = innerCall.GetType();
 						 if (nextProp.IsProperty) {
 								 prop = currentType.GetProperty(nextProp.Property);
+								 if (prop == null) { innerCall = null; continue; }
 								 // An explicit "Item" step is used as the indexer itself, with the
 								 // queued index as its argument.
 								 if (nextProp.Property == "Item") {
@@ -302,6 +309,7 @@ namespace PELRITRO.CtlEngine {
 									 //inner call should be a collection (some sort of array/list)
 									 if (prop.GetIndexParameters().GetLength(0) == 0) {
 										innerCall = prop.GetValue(innerCall, null);
+										if (innerCall == null) continue;
 										currentType = innerCall.GetType();
 										prop = currentType.GetProperty("Item");
 									 	innerCall = prop.GetValue(innerCall, new object[]{nextProp.Index});
@@ -316,8 +324,8 @@ namespace PELRITRO.CtlEngine {
 						 }
 						 else {        
 							 // Methods are found by name and called with no arguments.
-							 method = currentType.GetMethod(nextProp.Property);
-							 innerCall = method.Invoke(innerCall, null);
+							 method = currentType.GetMethod(nextProp.Property, Type.EmptyTypes);
+							 innerCall = (method == null) ? null : method.Invoke(innerCall, null);
 						 }
 					}
 
@@ -484,10 +492,9 @@ namespace PELRITRO.CtlEngine {
 				_t = retTree_;
 				_t = __t43;
 				_t = _t.getNextSibling();
-				// The arithmetic and ordering operators cast both sides to int, so a double,
-				// string or null operand throws InvalidCastException, which the
-				// RecognitionException handler does not catch.
-				o = ((int) lhs * (int) rhs);
+				// The arithmetic operators keep int arithmetic when both sides are ints and
+				// use doubles otherwise; the ordering operators compare as doubles.
+				o = (lhs is int && rhs is int) ? (object) ((int) lhs * (int) rhs) : Convert.ToDouble(lhs) * Convert.ToDouble(rhs);
 				break;
 			}
 			case PLUS:
@@ -506,11 +513,11 @@ namespace PELRITRO.CtlEngine {
 						    string strLhs = lhs as string;
 						    string strRhs = rhs as string;
 						    // Joins text only when both sides are strings; a string plus an int
-						    // still takes the int path and throws.
+						    // still takes the number path, which throws unless the string is a number.
 						    if(strLhs != null && strRhs != null){
 						        o = strLhs + strRhs;
 						    }else{
-						        o = ((int) lhs + (int) rhs);
+						        o = (lhs is int && rhs is int) ? (object) ((int) lhs + (int) rhs) : Convert.ToDouble(lhs) + Convert.ToDouble(rhs);
 						    }
 				break;
 			}
@@ -526,7 +533,7 @@ namespace PELRITRO.CtlEngine {
 				_t = retTree_;
 				_t = __t47;
 				_t = _t.getNextSibling();
-				o = ((int) lhs - (int) rhs);
+				o = (lhs is int && rhs is int) ? (object) ((int) lhs - (int) rhs) : Convert.ToDouble(lhs) - Convert.ToDouble(rhs);
 				break;
 			}
 			case DIV:
@@ -541,7 +548,7 @@ namespace PELRITRO.CtlEngine {
 				_t = retTree_;
 				_t = __t49;
 				_t = _t.getNextSibling();
-				o= ((int) lhs / (int) rhs);
+				o= (lhs is int && rhs is int) ? (object) ((int) lhs / (int) rhs) : Convert.ToDouble(lhs) / Convert.ToDouble(rhs);
 				break;
 			}
 			case MOD:
@@ -556,7 +563,7 @@ namespace PELRITRO.CtlEngine {
 				_t = retTree_;
 				_t = __t51;
 				_t = _t.getNextSibling();
-				o = ((int) lhs % (int) rhs);
+				o = (lhs is int && rhs is int) ? (object) ((int) lhs % (int) rhs) : Convert.ToDouble(lhs) % Convert.ToDouble(rhs);
 				break;
 			}
 			case EQUALS:
@@ -571,9 +578,9 @@ namespace PELRITRO.CtlEngine {
 				_t = retTree_;
 				_t = __t53;
 				_t = _t.getNextSibling();
-				// Uses the left value's Equals, so a null left side throws; a boxed int and a
+				// Uses object.Equals, so a null side is equal only to null; a boxed int and a
 				// boxed double never compare equal.
-				o = lhs.Equals(rhs);
+				o = Equals(lhs, rhs);
 				break;
 			}
 			case GT:
@@ -588,7 +595,7 @@ namespace PELRITRO.CtlEngine {
 				_t = retTree_;
 				_t = __t55;
 				_t = _t.getNextSibling();
-				o = (int) lhs > (int) rhs;
+				o = Convert.ToDouble(lhs) > Convert.ToDouble(rhs);
 				break;
 			}
 			case LET:
@@ -603,7 +610,7 @@ namespace PELRITRO.CtlEngine {
 				_t = retTree_;
 				_t = __t57;
 				_t = _t.getNextSibling();
-				o = (int) lhs < (int) rhs;
+				o = Convert.ToDouble(lhs) < Convert.ToDouble(rhs);
 				break;
 			}
 			case GTE:
@@ -618,7 +625,7 @@ namespace PELRITRO.CtlEngine {
 				_t = retTree_;
 				_t = __t59;
 				_t = _t.getNextSibling();
-				o = (int) lhs >= (int) rhs;
+				o = Convert.ToDouble(lhs) >= Convert.ToDouble(rhs);
 				break;
 			}
 			case LTE:
@@ -633,7 +640,7 @@ namespace PELRITRO.CtlEngine {
 				_t = retTree_;
 				_t = __t61;
 				_t = _t.getNextSibling();
-				o = (int) lhs <= (int) rhs;
+				o = Convert.ToDouble(lhs) <= Convert.ToDouble(rhs);
 				break;
 			}
 			case NE:
@@ -648,7 +655,7 @@ namespace PELRITRO.CtlEngine {
 				_t = retTree_;
 				_t = __t63;
 				_t = _t.getNextSibling();
-				o = !lhs.Equals(rhs);
+				o = !Equals(lhs, rhs);
 				break;
 			}
 			case AND:
@@ -666,26 +673,25 @@ namespace PELRITRO.CtlEngine {
 				bool opLeft = false;
 						bool opRight = false;
 						if (lhs != null) {
-							// Character 7 of the full type name is the first letter after
-							// "System.", so System.Boolean and System.Int32 are told apart this
-							// way. Ints count as true when above 0, other non-null values as true,
-							// null as false. Example: 3 && "x" gives true.
-							if (lhs.GetType().ToString()[7].Equals('B')) {
+							// Bools count as they are, ints (int, long, short) as true when above
+							// 0, other non-null values as true, null as false. Example: 3 && "x"
+							// gives true.
+							if (lhs is bool) {
 								opLeft = (bool) lhs;
 							}
-							else if (lhs.GetType().ToString()[7].Equals('I')) {
-								if ((int) lhs > 0) opLeft = true;
+							else if (lhs is int || lhs is long || lhs is short) {
+								if (Convert.ToInt64(lhs) > 0) opLeft = true;
 							}
 							else {
 								opLeft = true;
 							}
 						}
 						if (rhs != null) {
-							if (rhs.GetType().ToString()[7].Equals('B')) {
+							if (rhs is bool) {
 								opRight= (bool) rhs;
 							}
-							else if (rhs.GetType().ToString()[7].Equals('I')) {
-								if ((int) rhs > 0) opRight = true;
+							else if (rhs is int || rhs is long || rhs is short) {
+								if (Convert.ToInt64(rhs) > 0) opRight = true;
 							}
 							else {
 								opRight = true;
@@ -713,22 +719,22 @@ namespace PELRITRO.CtlEngine {
 				bool opLeft = false;
 						bool opRight = false;
 						if (lhs != null) {
-							if (lhs.GetType().ToString()[7].Equals('B')) {
+							if (lhs is bool) {
 								opLeft = (bool) lhs;
 							}
-							else if (lhs.GetType().ToString()[7].Equals('I')) {
-								if ((int) lhs > 0) opLeft = true;
+							else if (lhs is int || lhs is long || lhs is short) {
+								if (Convert.ToInt64(lhs) > 0) opLeft = true;
 							}
 							else {
 								opLeft = true;
 							}
 						}
 						if (rhs != null) {
-							if (rhs.GetType().ToString()[7].Equals('B')) {
+							if (rhs is bool) {
 								opRight= (bool) rhs;
 							}
-							else if (rhs.GetType().ToString()[7].Equals('I')) {
-								if ((int) rhs > 0) opRight = true;
+							else if (rhs is int || rhs is long || rhs is short) {
+								if (Convert.ToInt64(rhs) > 0) opRight = true;
 							}
 							else {
 								opRight = true;
@@ -750,11 +756,11 @@ namespace PELRITRO.CtlEngine {
 				_t = _t.getNextSibling();
 				bool opSide = false;
 							if (b != null) {
-								if (b.GetType().ToString()[7].Equals('B')) {
+								if (b is bool) {
 									opSide = (bool) b;
 								}
-								else if (b.GetType().ToString()[7].Equals('I')) {
-									if ((int) b > 0) opSide = true;
+								else if (b is int || b is long || b is short) {
+									if (Convert.ToInt64(b) > 0) opSide = true;
 								}
 								else {
 									opSide = true;
@@ -786,9 +792,8 @@ namespace PELRITRO.CtlEngine {
 				c = (AST)_t;
 				match(_t,FLOAT);
 				_t = _t.getNextSibling();
-				// double.Parse follows the current culture, so the decimal separator depends on
-				// the machine's settings.
-				o = double.Parse(c.getText());
+				// Parsed with the invariant culture, so the decimal separator is always '.'.
+				o = double.Parse(c.getText(), System.Globalization.CultureInfo.InvariantCulture);
 				break;
 			}
 			case REFERENCE:
@@ -924,20 +929,22 @@ namespace PELRITRO.CtlEngine {
 			_t = _t.getNextSibling();
 			
 					 String refName = r.getText();
-					 // A direct cast, so a non-list value throws InvalidCastException instead of
-					 // becoming null; a null value makes the loop run zero times.
-					 IList oList = (IList) o;
+					 // Any other collection is copied into a list; a value that is not one throws
+					 // InvalidCastException, and a null value makes the loop run zero times.
+					 IList oList = o as IList ?? ((IEnumerable) o)?.Cast<object>().ToList();
 					 if (oList != null) {
 					 	for (int i = 0; i < oList.Count; i++) {
 							try {
 						     // The loop variable is stored in the shared reference table and keeps
 						     // the last item after the loop ends.
 						     references[refName] = oList[i];
-							 // The body tree is walked again for each item; any exception in one
-							 // pass is swallowed and the loop moves on to the next item.
+							 // The body tree is walked again for each item; an exception in one
+							 // pass ends the loop and reaches the caller.
 							 template(templateTree);
 							}
-							catch {}
+							catch {
+								throw;
+							}
 						 }
 					 }
 					
@@ -1038,14 +1045,14 @@ namespace PELRITRO.CtlEngine {
 			// other non-null value as true, null as false. Only a true result prints the block.
 			object o = condition(conditionTree);
 			if (o != null) {
-				if (o.GetType().ToString()[7].Equals('B')) {
+				if (o is bool) {
 					opm = (bool) o;
 						if (opm) {
 							template(templateTree);
 						}
 				}
-				else if (o.GetType().ToString()[7].Equals('I')) {
-					if ((int) o > 0) {
+				else if (o is int || o is long || o is short) {
+					if (Convert.ToInt64(o) > 0) {
 						opm = true;
 						template(templateTree);
 					}
