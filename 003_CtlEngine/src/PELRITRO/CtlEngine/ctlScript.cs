@@ -52,10 +52,8 @@ namespace PELRITRO.CtlEngine {
                 // starts.
                 stringReader = new StringReader(f.ReadToEnd());            
             }
-            catch {
-                // The file's own error reaches the caller; the lexer never gets a null reader.
-                throw;
-            }
+            // No catch: the file's own error reaches the caller, and the lexer never gets a null
+            // reader.
             finally {
                 if (f != null)  f.Close();
                 

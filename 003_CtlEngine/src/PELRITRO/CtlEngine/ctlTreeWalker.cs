@@ -934,17 +934,12 @@ namespace PELRITRO.CtlEngine {
 					 IList oList = o as IList ?? ((IEnumerable) o)?.Cast<object>().ToList();
 					 if (oList != null) {
 					 	for (int i = 0; i < oList.Count; i++) {
-							try {
 						     // The loop variable is stored in the shared reference table and keeps
 						     // the last item after the loop ends.
 						     references[refName] = oList[i];
 							 // The body tree is walked again for each item; an exception in one
 							 // pass ends the loop and reaches the caller.
 							 template(templateTree);
-							}
-							catch {
-								throw;
-							}
 						 }
 					 }
 					
