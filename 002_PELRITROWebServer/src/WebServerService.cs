@@ -56,18 +56,18 @@ namespace PELRITRO.WebServer {
 		static void Main(string[] args) {
 			// Only the first argument is looked at. With no arguments the process runs under the
 			// service control manager.
-			string ignoreArg=(args.Length>0) ? args[0] : null;
+			string firstArg=(args.Length>0) ? args[0] : null;
 			// Runs before any branch, so install, uninstall and console runs also write to
 			// server.log. This needs the installation directory value to exist in the registry.
 			InitializeTrace();
 
 			// Console mode calls Initialize directly and returns from Main, so the web servers
 			// keep running only as long as their own threads keep the process alive.
-			if(ignoreArg!=null && ignoreArg.ToLower()=="/console") {
+			if(firstArg!=null && firstArg.ToLower()=="/console") {
 				WebServerService server=new WebServerService();
 				server.Initialize();
 			}
-			else if(ignoreArg!=null && ignoreArg.ToLower()=="/install") {
+			else if(firstArg!=null && firstArg.ToLower()=="/install") {
 				// An install failure is written to server.log and ends the process with exit code 1.
 				try {
 					System.Configuration.Install.TransactedInstaller ti = new System.Configuration.Install.TransactedInstaller();
@@ -86,7 +86,7 @@ namespace PELRITRO.WebServer {
 					Environment.ExitCode=1;
 				}
 			}
-			else if(ignoreArg!=null && ignoreArg.ToLower()=="/uninstall") {
+			else if(firstArg!=null && firstArg.ToLower()=="/uninstall") {
 				try {
 					System.Configuration.Install.TransactedInstaller ti = new System.Configuration.Install.TransactedInstaller();
 					ProjectInstaller mi = new ProjectInstaller();
@@ -349,8 +349,7 @@ namespace PELRITRO.WebServer {
 				rootRegKey=rootRegKey.OpenSubKey(ROOT_REGISTRY_KEY);
 				// Throws if the key or value is missing. Because this runs from InitializeTrace,
 				// that failure happens before any logging is set up.
-				string dir=rootRegKey.GetValue("installationdir").ToString();
-				return dir;
+				return rootRegKey.GetValue("installationdir").ToString();
 			}
 			finally {
 				if(rootRegKey!=null) {
