@@ -23,7 +23,7 @@ namespace PELRITRO.DynDNS
 		{
 			//use a certificate policy that accepts only certificates
 			//without validation problems
-			ServicePointManager.CertificatePolicy = (ICertificatePolicy)new CertPolicy();
+			ServicePointManager.CertificatePolicy = new CertPolicy();
 		}
 
 		/// <summary>
@@ -94,7 +94,7 @@ namespace PELRITRO.DynDNS
 							{
 								// Generate always throws, so control never falls through to the
 								// timeout check after it.
-								DynDNSExceptionGenerator.Generate(new StreamReader(((HttpWebResponse)e.Response).GetResponseStream()).ReadLine());
+								DynDNSExceptionGenerator.Generate(new StreamReader(e.Response.GetResponseStream()).ReadLine());
 							}
 							catch(DynDNSException dnde)
 							{
@@ -208,7 +208,7 @@ namespace PELRITRO.DynDNS
 						if(((HttpWebResponse)e.Response).StatusCode == HttpStatusCode.Unauthorized)
 							throw new UnauthorizedException("Incorrect username or password.", e);
 
-						StreamReader sr = new StreamReader(((HttpWebResponse)e.Response).GetResponseStream());
+						StreamReader sr = new StreamReader(e.Response.GetResponseStream());
 
 						try
 						{
@@ -283,7 +283,7 @@ namespace PELRITRO.DynDNS
 						if(((HttpWebResponse)e.Response).StatusCode == HttpStatusCode.Unauthorized)
 							throw new UnauthorizedException("Incorrect username or password.", e);
 
-						StreamReader sr = new StreamReader(((HttpWebResponse)e.Response).GetResponseStream());
+						StreamReader sr = new StreamReader(e.Response.GetResponseStream());
 
 						try
 						{
