@@ -33,8 +33,7 @@ namespace PELRITRO.CtlEngine {
         }
 
         public static CtlScript CreateCtlScriptInstance(string scriptFilename) {
-            CtlScript script = new CtlScript(scriptFilename);
-            return script;
+            return new CtlScript(scriptFilename);
         }
         
         public void Close() {

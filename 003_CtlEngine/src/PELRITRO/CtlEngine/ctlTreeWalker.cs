@@ -195,7 +195,7 @@ namespace PELRITRO.CtlEngine {
 		AST index = null;
 		AST indexedReference = null;
 				Object innerCall;
-				System.Type interfaceType;
+				System.Type indexedType;
 				System.Reflection.PropertyInfo prop;
 				ReferenceProperty nextProp;
 				System.Type currentType;
@@ -280,8 +280,8 @@ namespace PELRITRO.CtlEngine {
 							// parsed from the index text; a name missing from the table gives null.
 							innerCall = references[id.getText()];
 							if (innerCall != null) {
-							interfaceType = innerCall.GetType();
-						prop = interfaceType.GetProperty("Item");
+							indexedType = innerCall.GetType();
+						prop = indexedType.GetProperty("Item");
 						o = prop.GetValue(innerCall, new object[]{int.Parse(index.getText())});
 							}
 						}
@@ -768,7 +768,6 @@ namespace PELRITRO.CtlEngine {
 							}
 							// Negates the same truth rule as AND and OR, so !0 and !null are true.
 							o = !opSide;	
-							// that takes care of the conversion issue 	
 				break;
 			}
 			case INT:
